@@ -104,6 +104,7 @@ public class GUIGame : MonoBehaviour
 	CreateAndAnimeTunel tunelContoller;
 	vzaimodeistvieSBonuse vzaimodeistvieController;
 	UpravleniePlayer upravlenieController;
+	Magazin magazinController;
 	//переменные дистанции
 	string textNadpisDistan=string.Empty;
 	bool showNadpisDistan;
@@ -124,6 +125,7 @@ public class GUIGame : MonoBehaviour
 		rulesEnabled=Load.LoadBool(GUIMenu.keyShowInstruction);
 		GameObject objController=GameObject.FindGameObjectWithTag("Controller");
 		tunelContoller=objController.GetComponent<CreateAndAnimeTunel>();
+		magazinController=objController.GetComponent<Magazin>();
 		GameObject objPlayer=GameObject.FindGameObjectWithTag("ObjPlayer");
 		vzaimodeistvieController=objPlayer.GetComponent<vzaimodeistvieSBonuse>();
 		GameObject plauer=GameObject.FindGameObjectWithTag("Player");
