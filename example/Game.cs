@@ -121,9 +121,10 @@ public static class Game
 		Step();
 		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = to } };
 		Step();
+		Step();
 	}
 
-	/// <summary>A touch moving 100 px: up, down, left or right.</summary>
+	/// <summary>A touch moving 100 px: up, down, left or right (three steps: down, up and the frame after).</summary>
 	public static void Swipe(string direction)
 	{
 		var from = new Vector2(Screen.width / 2, Screen.height / 2);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,13 +17,45 @@ public abstract class GameTest
 		Game.Step();
 	}
 
-	/// <summary>The menu's Play, then (first run) the rules screen's Go.</summary>
-	protected void StartRun(int seed = 1)
+	/// <summary>The menu's Play, then (first run) the rules screen's Go; tutorialDone as if an earlier run had finished it.</summary>
+	protected void StartRun(int seed = 1, bool tutorialDone = false)
 	{
 		Launch(seed);
+		if (tutorialDone)
+		{
+			Save.SaveBool(GUIMenu.keyObuchenie, false);
+			Save.SaveBool(GUIMenu.keyShowInstruction, false);
+		}
 		Game.Tap("stButPlay");
-		Game.Step();
 		if (Gui.rulesEnabled) Game.Tap("stButGo");
+	}
+
+	/// <summary>Plays the README's example script, line by line, up to the given second.</summary>
+	protected static void FirstRun(float until, Action afterEachLine = null)
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "example", "first-run.txt"))) dir = Path.GetDirectoryName(dir);
+		foreach (string line in File.ReadAllLines(Path.Combine(dir, "example", "first-run.txt")))
+		{
+			if (line.Length == 0 || !char.IsDigit(line[0]) || float.Parse(line.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture) >= until) continue;
+			Game.Play(new[] { line });
+			if (afterEachLine != null) afterEachLine();
+		}
+	}
+
+	protected static bool RunUntil(Func<bool> done, float seconds = 60)
+	{
+		for (float end = Game.time + seconds; Game.time < end; Game.Step())
+			if (done()) return true;
+		return done();
+	}
+
+	/// <summary>A copy of the Bonuse asset with that tag, ahead of the runner (heading 0) and to its side.</summary>
+	protected static GameObject Put(string tag, float ahead, float side = 0)
+	{
+		var prefab = Resources.LoadAll("Bonuse").Cast<GameObject>().First(g => g.tag == tag);
+		Vector3 p = Player.transform.position;
+		return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(p.x + side, 0, p.z + ahead), Quaternion.identity);
 	}
 
 	protected static T Get<T>(string tag) where T : Component
@@ -38,5 +71,10 @@ public abstract class GameTest
 	protected static bool Drew(string what)
 	{
 		return GUI.drawn.Exists(d => d.style == what || d.text == what);
+	}
+
+	protected static string Label(string style)
+	{
+		return GUI.drawn.Last(d => d.style == style).text;
 	}
 }
