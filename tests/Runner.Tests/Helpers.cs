@@ -30,14 +30,16 @@ public abstract class GameTest
 		if (Gui.rulesEnabled) Game.Tap("stButGo");
 	}
 
-	/// <summary>Plays the README's example script, line by line, up to the given second.</summary>
+	/// <summary>Plays the README's example script, line by line, from where the clock is up to the given second.</summary>
 	protected static void FirstRun(float until, Action afterEachLine = null)
 	{
 		string dir = AppContext.BaseDirectory;
 		while (!File.Exists(Path.Combine(dir, "example", "first-run.txt"))) dir = Path.GetDirectoryName(dir);
 		foreach (string line in File.ReadAllLines(Path.Combine(dir, "example", "first-run.txt")))
 		{
-			if (line.Length == 0 || !char.IsDigit(line[0]) || float.Parse(line.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture) >= until) continue;
+			if (line.Length == 0 || !char.IsDigit(line[0])) continue;
+			float at = float.Parse(line.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture);
+			if (at < Game.time || at >= until) continue;
 			Game.Play(new[] { line });
 			if (afterEachLine != null) afterEachLine();
 		}

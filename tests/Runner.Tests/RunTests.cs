@@ -66,3 +66,67 @@ public class RunTests : GameTest
 		Assert.False(Load.LoadBool(GUIMenu.keyObuchenie));
 	}
 }
+
+public class MoveTests : GameTest
+{
+	[Fact]
+	public void TiltMovesBetweenThreeLanesAlongTheRunningAxis()
+	{
+		Launch();
+		FirstRun(10.1f);
+		Assert.Equal(1.3f, Player.transform.position.x, 3);
+		FirstRun(16.6f);
+		Assert.Equal(-1.3f, Player.transform.position.x, 3);
+		FirstRun(21.1f);
+		Assert.Equal(0f, Player.transform.position.x, 3);
+		// After the right turn it runs along +x, and tilting right moves it to -z.
+		FirstRun(29.1f);
+		Assert.Equal(90, Player.napravDvig);
+		Assert.Equal(400 - 1.3f, Player.transform.position.z, 3);
+	}
+
+	[Fact]
+	public void SwipeUpJumpsOverThePitAndSwipeDownSlidesUnderTheWall()
+	{
+		Launch();
+		FirstRun(22.3f);
+		Assert.True(Player.jumpEnabled);
+		FirstRun(23.1f);
+		Assert.Equal(3, Bonuses.kollive);
+		Assert.True(Player.distantion > 290);
+		FirstRun(30.1f);
+		Assert.True(Player.prisedanieEnabled);
+		FirstRun(31.1f);
+		Game.Wait(0.3f);
+		Assert.Equal(3, Bonuses.kollive);
+		Assert.True(Player.distantion > 400);
+		Assert.False(Player.prisedanieEnabled);
+	}
+
+	[Fact]
+	public void WithoutTheJumpThePitTakesALife()
+	{
+		Launch();
+		FirstRun(22.1f);
+		Game.Wait(2);
+		Assert.Equal(2, Bonuses.kollive);
+	}
+
+	[Fact]
+	public void SwipesNearTurningTunnelsTurnAndAMissingOrWrongSwipeEndsTheRun()
+	{
+		Launch();
+		FirstRun(36.1f);
+		Assert.Equal(0, Player.napravDvig);
+		Assert.Equal(new Vector3(100, 0, 400), Tunnels.firstTunnel.position);
+		Assert.False(Player.deadEnabled);
+		// The same tunnel on a new first launch, with a left swipe, which it does not take.
+		save += "-again";
+		Launch();
+		FirstRun(26.4f);
+		Game.Swipe("left");
+		Game.Wait(1);
+		Assert.True(Player.deadEnabled && Tunnels.deadOtSten);
+		Assert.Equal(0, Player.napravDvig);
+	}
+}
