@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -50,6 +51,32 @@ public abstract class GameTest
 		for (float end = Game.time + seconds; Game.time < end; Game.Step())
 			if (done()) return true;
 		return done();
+	}
+
+	/// <summary>
+	/// Runs on while n more tunnels are made, swiping the way each turning tunnel needs and keeping
+	/// three lives, and returns them with the tags of what was placed in each.
+	/// </summary>
+	protected static List<(Tunnel tunnel, List<Transform> content)> RunTunnels(int n)
+	{
+		var made = new List<(Tunnel, List<Transform>)>();
+		Tunnel last = Tunnels.lastTunnel;
+		while (made.Count < n)
+		{
+			int type = Tunnels.lastTunnel.typeTunnel;
+			if (Vector3.Distance(Player.transform.position, Tunnels.lastTunnel.position) < 5 && type > 0)
+			{
+				Player.swipeLeft = type == 2;
+				Player.swipeRight = type != 2;
+			}
+			Bonuses.kollive = 3;
+			Game.Step();
+			Assert.False(Player.deadEnabled);
+			if (ReferenceEquals(last, Tunnels.lastTunnel)) continue;
+			last = Tunnels.lastTunnel;
+			made.Add((last, last.tekTunnel.GetComponentsInChildren<Collider>().Select(c => c.transform).ToList()));
+		}
+		return made;
 	}
 
 	/// <summary>A copy of the Bonuse asset with that tag, ahead of the runner (heading 0) and to its side.</summary>
