@@ -11,6 +11,19 @@ namespace UnityEngine
 		public string name;
 		internal bool destroyed;
 
+		/// <summary>A destroyed object equals null, as the scripts expect.</summary>
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = (object)a == null || a.destroyed, bNull = (object)b == null || b.destroyed;
+			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+		public override bool Equals(object other) { return base.Equals(other); }
+
+		public override int GetHashCode() { return base.GetHashCode(); }
+
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = ((GameObject)original).Copy();
