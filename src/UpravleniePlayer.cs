@@ -203,7 +203,7 @@ public class UpravleniePlayer : MonoBehaviour {
 			float newPoz = 0;
 			// Tilt maps to three lanes: at or below -0.07 gives the left lane, strictly between
 			// plus and minus 0.07 gives the centre, anything else gives the right lane.
-			if(xSensor>=-1f && xSensor<=-0.07f){
+			if(xSensor<=-0.07f){
 				newPoz=-dorojkaOtstupX;
 			}else if(xSensor>-0.07f && xSensor<0.07f){
 				newPoz=0;

@@ -8,9 +8,22 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts the program as the example does, on a fresh save folder and a fixed seed.</summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
-	protected string save = Path.Combine(Path.GetTempPath(), "runner-" + Guid.NewGuid().ToString("N"));
+	readonly string folder = Path.Combine(Path.GetTempPath(), "runner-" + Guid.NewGuid().ToString("N"));
+	readonly TextWriter console = Console.Out;
+	protected string save;
+
+	protected GameTest()
+	{
+		save = Path.Combine(folder, "save");
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		if (Directory.Exists(folder)) Directory.Delete(folder, true);
+	}
 
 	protected void Launch(int seed = 1)
 	{

@@ -83,6 +83,10 @@ public class MoveTests : GameTest
 		FirstRun(29.1f);
 		Assert.Equal(90, Player.napravDvig);
 		Assert.Equal(400 - 1.3f, Player.transform.position.z, 3);
+		// A hard tilt past -1 is still the left lane.
+		Game.Tilt(-1.5f);
+		Game.Wait(1);
+		Assert.Equal(400 + 1.3f, Player.transform.position.z, 3);
 	}
 
 	[Fact]
