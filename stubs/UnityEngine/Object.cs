@@ -2,7 +2,6 @@
 // only what the game's scripts and the example host call.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -132,6 +131,7 @@ namespace UnityEngine
 				cc.gameObject = copy;
 				copy.components.Add(cc);
 				if (cc is Transform t) { copy.transform = t; t.children = new List<Transform>(); t.parentTransform = null; }
+				if (cc is MonoBehaviour b) b.awoken = b.started = false;
 			}
 			foreach (Transform child in transform.children)
 			{
