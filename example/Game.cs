@@ -96,14 +96,6 @@ public static class Game
 		for (int i = (int)Math.Round(seconds / Engine.step); i > 0; i--) Step();
 	}
 
-	/// <summary>Steps until the player has run the given distance; false if the run stopped first.</summary>
-	public static bool RunTo(float distance, float maxSeconds = 120)
-	{
-		for (float end = time + maxSeconds; time < end; Step())
-			if (Player() != null && Player().distantion >= distance) return true;
-		return false;
-	}
-
 	public static UpravleniePlayer Player()
 	{
 		GameObject p = GameObject.FindGameObjectWithTag("Player");
