@@ -313,7 +313,7 @@ private void generateBonuse(int[,] arrTekBonuse)
 var naidenBegBonuse = 0;
 var naidenEndBonuse = 0;
 // Scans from row 199 down. It keeps the highest row with a coin (code 0) and the highest with code
-// 4, 5 or 6, and stops once both are known. Row 0 also means "none found".
+// 4, 5, 6 or 9, and stops once both are known. Row 0 also means "none found".
 for (var a = 199; a >= 0; a--) {
 	for (var b = 0; b < 3; b++) {
 		if (arrTekBonuse[a,b] == 0) {
@@ -321,7 +321,7 @@ for (var a = 199; a >= 0; a--) {
 				naidenBegBonuse = a;
 			}
 		}
-		if (arrTekBonuse[a,b] == 4 || arrTekBonuse[a,b] == 5 || arrTekBonuse[a,b] == 6) {
+		if (arrTekBonuse[a,b] == 4 || arrTekBonuse[a,b] == 5 || arrTekBonuse[a,b] == 6 || arrTekBonuse[a,b] == 9) {
 			if (naidenEndBonuse == 0) {
 				naidenEndBonuse = a;
 			}

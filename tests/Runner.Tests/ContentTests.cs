@@ -72,6 +72,19 @@ public class ContentTests : GameTest
 	}
 
 	[Fact]
+	public void ObstacleRowsComeTenOrMoreRowsApartWallRowsToo()
+	{
+		StartRun(5, true);
+		Player.distantion = 2500;
+		RunTunnels(2);
+		foreach (var rows in RunTunnels(14).Where(t => t.tunnel.typeTunnel == 0).Select(t => Rows(t.content)))
+		{
+			var walls = rows.Keys.Where(r => rows[r].Any(obstacles.Contains)).OrderBy(r => r).ToList();
+			Assert.All(walls.Skip(1).Zip(walls, (next, row) => next - row), gap => Assert.InRange(gap, 10, 99));
+		}
+	}
+
+	[Fact]
 	public void PowerUpCountdownsStayWithinTheirRefills()
 	{
 		StartRun(3, true);
