@@ -18,11 +18,14 @@ public class VrashenieShield : MonoBehaviour {
 		                               .Prop("rotation",new Vector3(0f,720f,0f))
 		                               	.Ease(EaseType.Linear));
 		// Paused here and started in Start, so it runs only once the object is active. OnDisable
-		// pauses it again.
+		// pauses it again and OnEnable plays it when the object is shown again.
 		actionVrashenie.Pause();
 	}
 
 	void Start () {
+		actionVrashenie.Play();
+	}
+	void OnEnable(){
 		actionVrashenie.Play();
 	}
 	void OnDisable(){

@@ -76,7 +76,7 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			activeSelf = value;
 			if (was && !value) Each(this, b => Engine.Send(b, "OnDisable"));
-			if (!was && activeInHierarchy && inScene) Each(this, b => b.Awaken());
+			if (!was && activeInHierarchy && inScene) Each(this, b => b.Enable());
 		}
 
 		public T AddComponent<T>() where T : Component, new()
@@ -92,7 +92,7 @@ namespace UnityEngine
 		{
 			c.gameObject = this;
 			components.Add(c);
-			if (inScene && activeInHierarchy && c is MonoBehaviour b) b.Awaken();
+			if (inScene && activeInHierarchy && c is MonoBehaviour b) b.Enable();
 		}
 
 		Component GetComponent(Type type)
@@ -146,7 +146,7 @@ namespace UnityEngine
 		internal void EnterScene()
 		{
 			Walk(this, g => { g.inScene = true; Engine.scene.Add(g); });
-			if (activeInHierarchy) Each(this, b => b.Awaken());
+			if (activeInHierarchy) Each(this, b => b.Enable());
 		}
 
 		internal static void Walk(GameObject g, Action<GameObject> act)
@@ -188,11 +188,15 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal int guiDepth;
 
-		internal void Awaken()
+		/// <summary>Awake the first time, then OnEnable each time the object becomes active.</summary>
+		internal void Enable()
 		{
-			if (awoken) return;
-			awoken = true;
-			Engine.Send(this, "Awake");
+			if (!awoken)
+			{
+				awoken = true;
+				Engine.Send(this, "Awake");
+			}
+			if (gameObject.activeInHierarchy) Engine.Send(this, "OnEnable");
 		}
 
 		public void Invoke(string methodName, float time)

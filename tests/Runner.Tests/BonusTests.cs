@@ -43,6 +43,20 @@ public class BonusTests : GameTest
 	}
 
 	[Fact]
+	public void AShieldPickupHiddenAndShownAgainSpinsAgain()
+	{
+		StartRun();
+		GameObject shield = Put("Shield", 40);
+		Game.Wait(0.1f);
+		shield.SetActive(false);
+		Game.Wait(0.1f);
+		shield.SetActive(true);
+		float spin = shield.transform.eulerAngles.y;
+		Game.Wait(0.1f);
+		Assert.NotEqual(spin, shield.transform.eulerAngles.y);
+	}
+
+	[Fact]
 	public void HitsTakeALifeAndShakeTheCameraThePitDropsTheRunnerTheLastLifeEndsTheRun()
 	{
 		StartRun();
