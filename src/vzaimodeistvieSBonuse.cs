@@ -506,7 +506,10 @@ public class vzaimodeistvieSBonuse : MonoBehaviour
     {
         // This serves both as the end of a boost and as a reset from stopAllActionWithJump.
         // Calling it more than once has the same result.
+        if (actionTimerSpeed != null)
+            actionTimerSpeed.Kill();
         actionTimerSpeed = null;
+        timerSpeed = 0f;
         speedUvelichena = false;
         
         actionSpeed = null;
