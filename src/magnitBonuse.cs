@@ -13,8 +13,8 @@ public class magnitBonuse : MonoBehaviour {
 	void Start () {
 		HOTween.Init(true, true, true);
 		HOTween.EnableOverwriteManager(true);
-		GameObject controllerObj = GameObject.FindGameObjectWithTag ("Player");
-		upravlenieController = controllerObj.GetComponent <UpravleniePlayer>();
+		GameObject playerObj = GameObject.FindGameObjectWithTag ("Player");
+		upravlenieController = playerObj.GetComponent <UpravleniePlayer>();
 	}
 
 	void OnTriggerStay(Collider other){
