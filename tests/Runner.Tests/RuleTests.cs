@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: turns, the tunnel roll, revive cost, best scores, pits and the shield.</summary>
+/// <summary>The rules the run rests on: turns, the tunnel roll, revive cost, best scores, pits and the shield.</summary>
 public class RuleTests : GameTest
 {
 	static Vector3 Ahead(int heading)
